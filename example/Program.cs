@@ -60,8 +60,9 @@ public static class Game
     {
         List<string> words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
         int frames = 1;
-        if (words.Count > 0 && int.TryParse(words[0], out frames))
+        if (words.Count > 0 && int.TryParse(words[0], out int count))
         {
+            frames = count;
             words.RemoveAt(0);
         }
         string command = words.FirstOrDefault();

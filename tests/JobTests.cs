@@ -1,0 +1,187 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// One test a job of the game, then the rules they rest on: each plays the example's scenes through
+// the game's own scripts, with keys as a player would, placing a robot or a block first where
+// driving there would be long.
+public class JobTests
+{
+    public JobTests()
+    {
+        Time.timeScale = 1;
+        Game.Start();
+        SceneManager.LoadScene("Strings");
+        Play("mousex 0", "2");
+    }
+
+    static GameObject Find(string name) => Engine.Objects().First(o => o.name == name);
+
+    static void Play(params string[] lines)
+    {
+        foreach (string line in lines)
+        {
+            Game.Step(line);
+        }
+    }
+
+    static void Place(string name, float x, float z, float yaw = 0)
+    {
+        Find(name).transform.position = new Vector3(x, name == "Block" || name == "Battery" || name == "Tesseract" ? 0.5f : 0.45f, z);
+        Find(name).transform.eulerAngles = new Vector3(0, yaw, 0);
+    }
+
+    [Fact]
+    public void DrivingJumpsThrustsUnderTheSpeedCapTurnsAndStopsUnderDrag()
+    {
+        GameObject tech = Find("Technician");
+        Rigidbody body = tech.GetComponent<Rigidbody>();
+        Play("space", "10");
+        Assert.True(tech.transform.position.y > 0.8f);
+        Play("60");
+        float fastest = 0;
+        for (int i = 0; i < 20; i++)
+        {
+            Play("w");
+            fastest = Math.Max(fastest, body.velocity.magnitude);
+        }
+        Assert.InRange(fastest, 5, 7.3f);
+        Play("90");
+        Assert.Equal(Vector3.zero, body.velocity);
+        Assert.True(tech.transform.position.z > 1.5f);
+        Play("36 d");
+        Assert.Equal(45, tech.transform.eulerAngles.y, 1);
+    }
+
+    [Fact]
+    public void JumpsOnlyFromTheGroundAndNotWhileCarryingAndDragSlowsEveryRobot()
+    {
+        GameObject pusher = Find("Pusher");
+        Play("space", "5", "space", "40");
+        Assert.True(Find("Technician").transform.position.y < 1.5f);
+        Place("Pusher", 2, 1.5f);
+        Play("1 2", "shift", "", "space", "10");
+        Assert.True(pusher.transform.position.y < 0.55f);
+        Find("Freezer").GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 0);
+        Play("60");
+        Assert.Equal(Vector3.zero, Find("Freezer").GetComponent<Rigidbody>().velocity);
+    }
+
+    [Fact]
+    public void NumberKeysAndClicksPickTheSteeredRobot()
+    {
+        PlayerManager manager = Find("PlayerManager").GetComponent<PlayerManager>();
+        GameObject rig = Find("CameraRig");
+        Play("click 667 253");
+        Assert.Same(Find("Pusher"), manager.currentPlayer);
+        Play("1 4");
+        Assert.Same(Find("Teleporter"), rig.GetComponent<CameraScript>().currentRobot);
+        Assert.True(Find("Teleporter").GetComponent<TeleportBot>().enabled);
+        Assert.False(Find("Pusher").GetComponent<PickupBot>().enabled);
+        Assert.False(Find("Technician").GetComponent<TechBot>().enabled);
+        Assert.True(rig.GetComponent<TrailRenderer>().enabled);
+        Play("31");
+        Assert.False(rig.GetComponent<TrailRenderer>().enabled);
+    }
+
+    [Fact]
+    public void CameraFollowsEasesToTheHeadingAndTurnsWithTheMouse()
+    {
+        GameObject rig = Find("CameraRig");
+        Play("1 2", "120");
+        Assert.True(Vector3.Distance(rig.transform.position, Find("Pusher").transform.position) < 0.01f);
+        Play("36 d", "60");
+        Assert.Equal(45, rig.transform.eulerAngles.y, 0);
+        Play("mousex 5", "rmb");
+        Assert.Equal(55, rig.transform.eulerAngles.y, 0);
+    }
+
+    [Fact]
+    public void TracksScrollUnderTheSteeredRobotOnlyAndOppositeWaysWhenTurning()
+    {
+        Trackanim[] tracks = Find("Technician").GetComponent<TechBot>().GetComponentsInChildren<Trackanim>();
+        Trackanim[] others = Find("Pusher").GetComponent<PickupBot>().GetComponentsInChildren<Trackanim>();
+        Play("6 w");
+        Assert.All(tracks, t => Assert.Equal(-0.5f, t.offset, 3));
+        Assert.All(others, t => Assert.Equal(0, t.offset));
+        Play("6 a");
+        Assert.Equal(0, tracks.Single(t => !t.right).offset, 3);
+        Assert.Equal(-1, tracks.Single(t => t.right).mat.vectors["Vector2_Offset"].y, 3);
+    }
+
+    [Fact]
+    public void PusherGrabsCarriesAndDropsABlock()
+    {
+        GameObject pusher = Find("Pusher"), block = Find("Block");
+        Play("1 2", "w", "60", "shift");
+        Assert.Same(block, PickupBot.child);
+        Assert.Same(pusher.transform, block.transform.parent);
+        Play("", "10 w", "60");
+        Assert.True(block.transform.position.z > pusher.transform.position.z + 0.9f);
+        Play("shift", "20");
+        Assert.Null(PickupBot.child);
+        Assert.Null(block.transform.parent);
+        Assert.Equal(0.5f, block.transform.position.y, 2);
+    }
+
+    [Fact]
+    public void SwitchingAwayDropsABlockButKeepsTheTesseractAndNothingIsGrabbedInTheAir()
+    {
+        Place("Pusher", 2, 1.5f);
+        Play("1 2", "shift", "1 1");
+        Assert.Null(PickupBot.child);
+        Assert.Null(Find("Block").transform.parent);
+        Place("Pusher", 9, 1.5f);
+        Play("1 2", "space", "5", "shift");
+        Assert.Null(PickupBot.child);
+        Play("60", "shift", "1 1");
+        Assert.Same(Find("Tesseract"), PickupBot.child);
+        Assert.Same(Find("Pusher").transform, Find("Tesseract").transform.parent);
+    }
+
+    [Fact]
+    public void FreezerFreezesAndUnfreezes()
+    {
+        GameObject freezer = Find("Freezer");
+        Play("1 3", "shift", "10 w");
+        Assert.True(freezer.GetComponent<Rigidbody>().isKinematic);
+        Assert.Equal(0, freezer.transform.position.z);
+        Play("shift");
+        Assert.False(freezer.GetComponent<Rigidbody>().isKinematic);
+    }
+
+    [Fact]
+    public void TeleporterBringsTheOthersAroundItUnfreezingThem()
+    {
+        Play("1 3", "shift", "1 4", "shift");
+        Vector3 at = Find("Teleporter").transform.position;
+        Assert.True(Vector3.Distance(at + new Vector3(1, 0, 0), Find("Technician").transform.position) < 0.01f);
+        Assert.True(Vector3.Distance(at + new Vector3(-1, 0, 0), Find("Pusher").transform.position) < 0.01f);
+        Assert.True(Vector3.Distance(at + new Vector3(0, 0, 1), Find("Freezer").transform.position) < 0.01f);
+        Assert.False(Find("Freezer").GetComponent<Rigidbody>().isKinematic);
+    }
+
+    [Fact]
+    public void TeleporterTakesTheTesseractThatThePusherHolds()
+    {
+        Place("Pusher", 9, 1.5f);
+        Play("1 2", "shift", "1 4", "shift");
+        GameObject tesseract = Find("Tesseract");
+        Assert.Null(tesseract.transform.parent);
+        Assert.Null(PickupBot.child);
+        Assert.True(Vector3.Distance(Find("Teleporter").transform.position + new Vector3(0, 0, -1), tesseract.transform.position) < 0.01f);
+    }
+
+    [Fact]
+    public void TechnicianUsesTheDeviceAheadAndTakesAPortal()
+    {
+        Play("w", "60", "shift");
+        Assert.True(Find("Lever").GetComponent<DoorOpen>().open);
+        Place("Technician", 0, -1.5f, 180);
+        Play("", "shift", "");
+        Assert.Equal("Hub", SceneManager.GetActiveScene().name);
+    }
+}
