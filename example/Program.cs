@@ -248,6 +248,7 @@ public static class Game
         charge.intro = true;
 
         GameObject fence = Obj("Fence", -6, 0, 6);
+        fence.AddComponent<Fence>();
         for (int i = -1; i <= 1; i++)
         {
             Box("FencePiece", -6 + i, 0.5f, 6, 1, 1, 0.2f, "Untagged", fence.transform);

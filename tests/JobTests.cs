@@ -184,4 +184,212 @@ public class JobTests
         Play("", "shift", "");
         Assert.Equal("Hub", SceneManager.GetActiveScene().name);
     }
+
+    [Fact]
+    public void SeatedBatteryOpensItsDoorRecordsTheLevelAndTurnsTheCamera()
+    {
+        Place("Battery", -3, 5);
+        Play("shift");
+        Assert.False(Battery.placed);
+        Place("Battery", -3, 5.6f);
+        Play("", "shift", "60");
+        Assert.Equal("Interactable", Find("Battery").tag);
+        Place("Technician", -3, 4);
+        Play("", "shift");
+        Assert.Equal(1, Find("BatteryDoor").GetComponent<door>().openOn);
+        Assert.True(Find("Technician").GetComponent<AudioSource>().isPlaying);
+        Assert.Contains("Strings", Find("Completion").GetComponent<OverallCompletion>().completedLevels);
+        Play("");
+        Assert.True(Vector3.Angle(Camera.main.transform.forward, Find("BatteryDoor").transform.position - Camera.main.transform.position) < 1);
+        Play("200");
+        Assert.False(CameraScript.SpecialLookat);
+        Assert.Equal(45, Camera.main.transform.localEulerAngles.x, 1);
+    }
+
+    [Fact]
+    public void CompletionSkipsTheTutorial()
+    {
+        SceneManager.scenes["Tutorial"] = SceneManager.scenes["Strings"];
+        SceneManager.LoadScene("Tutorial");
+        Play("");
+        Place("Battery", -3, 5.6f);
+        Place("Technician", -3, 4);
+        Play("", "shift", "60", "shift");
+        Assert.True(Find("Technician").GetComponent<AudioSource>().isPlaying);
+        Assert.DoesNotContain("Tutorial", Find("Completion").GetComponent<OverallCompletion>().completedLevels);
+    }
+
+    [Fact]
+    public void DoorsSlideOpenWhenEnoughOpenersAreOnAndCloseAgain()
+    {
+        GameObject left = Find("LeverDoorLeft");
+        Find("LeverDoor").GetComponent<door>().toOpen = 2;
+        Play("w", "60", "shift", "60");
+        Assert.Equal(-0.5f, left.transform.position.x, 2);
+        Find("LeverDoor").GetComponent<door>().toOpen = 1;
+        Play("60");
+        Assert.Equal(-1.5f, left.transform.position.x, 2);
+        Play("shift", "60");
+        Assert.Equal(-0.5f, left.transform.position.x, 2);
+    }
+
+    [Fact]
+    public void PlateOpensItsDoorWhileABlockOrACarrierIsOnIt()
+    {
+        door plateDoor = Find("PlateDoor").GetComponent<door>();
+        Place("Pusher", 2, 1.5f);
+        Play("1 2", "shift", "30");
+        Place("Pusher", 2, 4.8f);
+        Play("");
+        Assert.Equal(1, plateDoor.openOn);
+        Place("Pusher", 2, 1.5f);
+        Play("");
+        Assert.Equal(0, plateDoor.openOn);
+        Play("shift", "");
+        Place("Block", 2, 6);
+        Play("");
+        Assert.Equal(1, plateDoor.openOn);
+    }
+
+    [Fact]
+    public void DoublePlatesOpenTheirDoorOnlyWithBothPressed()
+    {
+        door doubleDoor = Find("DoubleDoor").GetComponent<door>();
+        Place("Block2", 11, 6);
+        Play("");
+        Assert.True(Find("DoublePlate2").GetComponent<DoorDoublePressurePlate>().pressed);
+        Assert.Equal(0, doubleDoor.openOn);
+        Place("Block", 9, 6);
+        Play("");
+        Assert.Equal(1, doubleDoor.openOn);
+        Place("Block", 9, 0);
+        Play("");
+        Assert.Equal(0, doubleDoor.openOn);
+    }
+
+    [Fact]
+    public void TelepadsSwapWhatSitsOnThemWhenTheButtonOrThePlateFires()
+    {
+        Place("Freezer", 4, 3);
+        Place("Technician", -1.5f, 0, 270);
+        Play("", "shift");
+        Assert.Equal(-3, Find("Freezer").transform.position.z, 2);
+        Place("Block", 4, 6);
+        Play("", "");
+        Assert.Equal(3, Find("Freezer").transform.position.z, 2);
+    }
+
+    [Fact]
+    public void FenceFallsApartWhenItsButtonIsUsed()
+    {
+        Place("Technician", -6, 1.5f);
+        Play("", "shift", "30");
+        foreach (BoxCollider piece in Find("Fence").GetComponent<Transform>().GetComponentsInChildren<BoxCollider>())
+        {
+            Assert.NotNull(piece.GetComponent<Rigidbody>());
+            Assert.True(piece.GetComponent<Rigidbody>().velocity.x > 0);
+        }
+    }
+
+    [Fact]
+    public void PortalsLoadTheirScenesForRobotsOnlyAndCompletionIsKept()
+    {
+        OverallCompletion completion = Find("Completion").GetComponent<OverallCompletion>();
+        Place("Block", 0, -3);
+        Play("");
+        Assert.Equal("Strings", SceneManager.GetActiveScene().name);
+        Place("Technician", 0, -1.5f);
+        Play("15 s");
+        Assert.Equal("Hub", SceneManager.GetActiveScene().name);
+        Play("60 w");
+        Assert.Equal("Strings", SceneManager.GetActiveScene().name);
+        Assert.Same(completion, Find("Completion").GetComponent<OverallCompletion>());
+    }
+
+    [Fact]
+    public void HubPlaysTheTrackOfEachCompletedLevel()
+    {
+        Find("Completion").GetComponent<OverallCompletion>().completedLevels.Add("Strings");
+        Assert.DoesNotContain(Engine.Objects(), o => o.name == "audioHandler");
+        SceneManager.LoadScene("Hub");
+        Play("", "");
+        Assert.Equal(1, Find("Strings").GetComponent<AudioSource>().volume);
+        Assert.Equal(0, Find("Drums").GetComponent<AudioSource>().volume);
+    }
+
+    [Fact]
+    public void OptionsMenuPausesResumesLeavesRestartsAndExits()
+    {
+        GameObject tech = Find("Technician");
+        Play("escape", "10 w");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Find("OptionsPanel").activeSelf);
+        Assert.Equal(0, tech.transform.position.z);
+        Play("", "escape");
+        Assert.Equal(1, Time.timeScale);
+        Assert.DoesNotContain(Engine.Objects(), o => o.name == "OptionsPanel");
+        Play("", "escape", "leave");
+        Assert.Equal(1, Time.timeScale);
+        Play("60", "escape", "restart", "30");
+        Assert.InRange(Find("Overlay").GetComponent<Image>().color.a, 0.4f, 0.6f);
+        Play("35");
+        Assert.NotSame(tech, Find("Technician"));
+        Play("", "escape", "exit");
+        Assert.True(Application.quitCalled);
+    }
+
+    [Fact]
+    public void LevelFadesInFromBlack()
+    {
+        Image overlay = Find("Overlay").GetComponent<Image>();
+        Assert.True(overlay.color.a > 0.9f);
+        Play("30");
+        Assert.InRange(overlay.color.a, 0.4f, 0.6f);
+        Play("30");
+        Assert.DoesNotContain(Engine.Objects(), o => o.name == "Overlay");
+    }
+
+    [Fact]
+    public void TutorialMessageShowsWhileTheSteeredRobotStandsInItsZone()
+    {
+        Text text = Find("TutorialText").GetComponent<Text>();
+        Place("Teleporter", 6, 3);
+        Play("");
+        Assert.Null(text.text);
+        Play("1 4", "");
+        Assert.Equal("Left Shift brings the others to you", text.text);
+        Place("Teleporter", 6, 0);
+        Play("");
+        Assert.Equal("", text.text);
+        Find("TutorialZone").GetComponent<TutorialMessage>().specificBots.Add(Find("Pusher"));
+        Place("Teleporter", 6, 3);
+        Play("");
+        Assert.Equal("", text.text);
+    }
+
+    [Fact]
+    public void MusicLoopsItsFirstClip()
+    {
+        Music music = Find("Music").GetComponent<Music>();
+        Assert.Same(music.FirstClip, music.MpPlayer.clip);
+        Assert.True(music.MpPlayer.loop && music.MpPlayer.isPlaying);
+        Assert.Equal(Music.Volume, music.MpPlayer.volume);
+    }
+
+    [Fact]
+    public void SceneryBobsSpinsAndFollows()
+    {
+        Transform idle = Find("Idle").transform, tesseract = Find("Tesseract").transform, stack = Find("RobotStack").transform;
+        Quaternion spin = tesseract.rotation;
+        Play("20");
+        Assert.InRange(idle.position.y, 1.05f, 1.2f);
+        Assert.True(Vector3.Angle(idle.forward, Find("CameraRig").transform.position - idle.position) < 1);
+        Assert.NotEqual(spin, tesseract.rotation);
+        Place("Freezer", 4, 5);
+        Play("60");
+        Assert.True(Vector3.Distance(stack.position, Find("Freezer").transform.position + new Vector3(0, 0.9f, 0)) < 0.01f);
+        SceneManager.LoadScene("Hub");
+        Play("", "60");
+        Assert.InRange(Find("Aura").transform.position.y, 1.5f + 0.25f - 0.1f - 3, 3);
+    }
 }

@@ -15,8 +15,14 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
 
-        // Takes effect at the end of the frame.
-        public static void Destroy(Object obj) => Engine.destroys.Add(obj);
+        // Takes effect at the end of the frame; null is let be.
+        public static void Destroy(Object obj)
+        {
+            if (obj != null)
+            {
+                Engine.destroys.Add(obj);
+            }
+        }
 
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
     }
