@@ -52,15 +52,17 @@ public static class Game
             manager.brassObject = tracks[3];
         }
         SceneManager.LoadScene("Hub");
-        Step("2");
+        Step("");
+        Step("");
     }
 
-    // One line of input: "[N] key ...", "mousex V", "click X Y", a menu button, or "show".
+    // One line of input: "[N] key ...", "mousex V", "click X Y", a menu button, or "show". A lone
+    // number above 4 is that many frames with no key; 1 to 4 alone are keys.
     public static void Step(string line)
     {
         List<string> words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
         int frames = 1;
-        if (words.Count > 0 && int.TryParse(words[0], out int count))
+        if (words.Count > 0 && int.TryParse(words[0], out int count) && (words.Count > 1 || count > 4))
         {
             frames = count;
             words.RemoveAt(0);

@@ -15,7 +15,7 @@ public class JobTests
         Time.timeScale = 1;
         Game.Start();
         SceneManager.LoadScene("Strings");
-        Play("mousex 0", "2");
+        Play("mousex 0", "", "");
     }
 
     static GameObject Find(string name) => Engine.Objects().First(o => o.name == name);
@@ -63,7 +63,7 @@ public class JobTests
         Play("space", "5", "space", "40");
         Assert.True(Find("Technician").transform.position.y < 1.5f);
         Place("Pusher", 2, 1.5f);
-        Play("1 2", "shift", "", "space", "10");
+        Play("2", "shift", "", "space", "10");
         Assert.True(pusher.transform.position.y < 0.55f);
         Find("Freezer").GetComponent<Rigidbody>().velocity = new Vector3(1, 0, 0);
         Play("60");
@@ -77,7 +77,7 @@ public class JobTests
         GameObject rig = Find("CameraRig");
         Play("click 667 253");
         Assert.Same(Find("Pusher"), manager.currentPlayer);
-        Play("1 4");
+        Play("4");
         Assert.Same(Find("Teleporter"), rig.GetComponent<CameraScript>().currentRobot);
         Assert.True(Find("Teleporter").GetComponent<TeleportBot>().enabled);
         Assert.False(Find("Pusher").GetComponent<PickupBot>().enabled);
@@ -91,7 +91,7 @@ public class JobTests
     public void CameraFollowsEasesToTheHeadingAndTurnsWithTheMouse()
     {
         GameObject rig = Find("CameraRig");
-        Play("1 2", "120");
+        Play("2", "120");
         Assert.True(Vector3.Distance(rig.transform.position, Find("Pusher").transform.position) < 0.01f);
         Play("36 d", "60");
         Assert.Equal(45, rig.transform.eulerAngles.y, 0);
@@ -116,7 +116,7 @@ public class JobTests
     public void PusherGrabsCarriesAndDropsABlock()
     {
         GameObject pusher = Find("Pusher"), block = Find("Block");
-        Play("1 2", "w", "60", "shift");
+        Play("2", "w", "60", "shift");
         Assert.Same(block, PickupBot.child);
         Assert.Same(pusher.transform, block.transform.parent);
         Play("", "10 w", "60");
@@ -131,13 +131,13 @@ public class JobTests
     public void SwitchingAwayDropsABlockButKeepsTheTesseractAndNothingIsGrabbedInTheAir()
     {
         Place("Pusher", 2, 1.5f);
-        Play("1 2", "shift", "1 1");
+        Play("2", "shift", "1");
         Assert.Null(PickupBot.child);
         Assert.Null(Find("Block").transform.parent);
         Place("Pusher", 9, 1.5f);
-        Play("1 2", "space", "5", "shift");
+        Play("2", "space", "5", "shift");
         Assert.Null(PickupBot.child);
-        Play("60", "shift", "1 1");
+        Play("60", "shift", "1");
         Assert.Same(Find("Tesseract"), PickupBot.child);
         Assert.Same(Find("Pusher").transform, Find("Tesseract").transform.parent);
     }
@@ -146,7 +146,7 @@ public class JobTests
     public void FreezerFreezesAndUnfreezes()
     {
         GameObject freezer = Find("Freezer");
-        Play("1 3", "shift", "10 w");
+        Play("3", "shift", "10 w");
         Assert.True(freezer.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(0, freezer.transform.position.z);
         Play("shift");
@@ -156,7 +156,7 @@ public class JobTests
     [Fact]
     public void TeleporterBringsTheOthersAroundItUnfreezingThem()
     {
-        Play("1 3", "shift", "1 4", "shift");
+        Play("3", "shift", "4", "shift");
         Vector3 at = Find("Teleporter").transform.position;
         Assert.True(Vector3.Distance(at + new Vector3(1, 0, 0), Find("Technician").transform.position) < 0.01f);
         Assert.True(Vector3.Distance(at + new Vector3(-1, 0, 0), Find("Pusher").transform.position) < 0.01f);
@@ -168,7 +168,7 @@ public class JobTests
     public void TeleporterTakesTheTesseractThatThePusherHolds()
     {
         Place("Pusher", 9, 1.5f);
-        Play("1 2", "shift", "1 4", "shift");
+        Play("2", "shift", "4", "shift");
         GameObject tesseract = Find("Tesseract");
         Assert.Null(tesseract.transform.parent);
         Assert.Null(PickupBot.child);
@@ -238,7 +238,7 @@ public class JobTests
     {
         door plateDoor = Find("PlateDoor").GetComponent<door>();
         Place("Pusher", 2, 1.5f);
-        Play("1 2", "shift", "30");
+        Play("2", "shift", "30");
         Place("Pusher", 2, 4.8f);
         Play("");
         Assert.Equal(1, plateDoor.openOn);
@@ -356,7 +356,7 @@ public class JobTests
         Place("Teleporter", 6, 3);
         Play("");
         Assert.Null(text.text);
-        Play("1 4", "");
+        Play("4", "");
         Assert.Equal("Left Shift brings the others to you", text.text);
         Place("Teleporter", 6, 0);
         Play("");
