@@ -381,15 +381,20 @@ public class JobTests
     {
         Transform idle = Find("Idle").transform, tesseract = Find("Tesseract").transform, stack = Find("RobotStack").transform;
         Quaternion spin = tesseract.rotation;
+        float height = idle.position.y;
         Play("20");
-        Assert.InRange(idle.position.y, 1.05f, 1.2f);
+        Assert.NotEqual(height, idle.position.y);
+        Assert.InRange(idle.position.y, 1, 1.2f);
         Assert.True(Vector3.Angle(idle.forward, Find("CameraRig").transform.position - idle.position) < 1);
         Assert.NotEqual(spin, tesseract.rotation);
         Place("Freezer", 4, 5);
         Play("60");
         Assert.True(Vector3.Distance(stack.position, Find("Freezer").transform.position + new Vector3(0, 0.9f, 0)) < 0.01f);
         SceneManager.LoadScene("Hub");
-        Play("", "60");
-        Assert.InRange(Find("Aura").transform.position.y, 1.5f + 0.25f - 0.1f - 3, 3);
+        Play("", "");
+        height = Find("Aura").transform.position.y;
+        Play("20");
+        Assert.NotEqual(height, Find("Aura").transform.position.y);
+        Assert.InRange(Find("Aura").transform.position.y, 1.15f, 1.35f);
     }
 }

@@ -139,7 +139,7 @@ namespace UnityEngine
                 {
                     Contact(pair, "Enter");
                 }
-                else if (pair.Item1.isTrigger || pair.Item2.isTrigger)
+                if (pair.Item1.isTrigger || pair.Item2.isTrigger)
                 {
                     Contact(pair, "Stay");
                 }
