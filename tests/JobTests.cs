@@ -30,8 +30,9 @@ public class JobTests
 
     static void Place(string name, float x, float z, float yaw = 0)
     {
-        Find(name).transform.position = new Vector3(x, name == "Block" || name == "Battery" || name == "Tesseract" ? 0.5f : 0.45f, z);
-        Find(name).transform.eulerAngles = new Vector3(0, yaw, 0);
+        Transform placed = Find(name).transform;
+        placed.position = new Vector3(x, placed.position.y, z);
+        placed.eulerAngles = new Vector3(0, yaw, 0);
     }
 
     [Fact]
