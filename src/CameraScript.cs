@@ -9,6 +9,8 @@ public class CameraScript : MonoBehaviour
 
     public GameObject door;
 
+    bool lookingAt;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -40,9 +42,8 @@ public class CameraScript : MonoBehaviour
                 // Once close and not rotating, it snaps to the robot and eases its yaw back toward
                 // the robot's heading.
                 gameObject.transform.position = hol;
-                // transform.rotation.y is a quaternion component, not degrees, so this compares
-                // different units.
-                if (System.Math.Abs((currentRobot.transform.eulerAngles.y + 45) - transform.rotation.y) <= 0.5)
+                // Within half a degree of 45 degrees past the heading, it holds that offset.
+                if (System.Math.Abs((currentRobot.transform.eulerAngles.y + 45) - transform.eulerAngles.y) <= 0.5)
                 {
                     transform.eulerAngles = new Vector3(currentRobot.transform.eulerAngles.x, (currentRobot.transform.eulerAngles.y + 45f), currentRobot.transform.eulerAngles.z);
                 }
@@ -52,21 +53,22 @@ public class CameraScript : MonoBehaviour
                 }
             }
         }
-        else
+        else if (!lookingAt)
         {
-            // Runs every frame while SpecialLookat is set, so several overlapping coroutines can
-            // start before the first clears it.
+            // One timed look at a time, however many frames SpecialLookat stays set.
             StartCoroutine(WaitTime());
         }
     }
 
     IEnumerator WaitTime()
     {
+        lookingAt = true;
         Camera.main.transform.LookAt(door.transform, transform.up);
         yield return new WaitForSeconds(3);
         // Restores a fixed 45 degree downward tilt rather than whatever angle the camera had
         // before.
         Camera.main.transform.localEulerAngles = new Vector3(45, 0, 0);
         SpecialLookat = false;
+        lookingAt = false;
     }
 }

@@ -1,10 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class DoorDoublePressurePlate : MonoBehaviour
 {
     public GameObject door;
     public GameObject other;
-    public GameObject itemOn;
+    public List<GameObject> itemsOn = new List<GameObject>();
 
     public bool pressed;
 
@@ -26,14 +27,14 @@ public class DoorDoublePressurePlate : MonoBehaviour
         // robot also presses the plate.
         foreach (Transform f in collision.transform.GetComponentsInChildren<Transform>())
         {
-            // Skipping itemOn stops a block that is already resting here from counting again.
-            if (f.tag == "Grabbable" && f.gameObject != itemOn)
+            // Skipping itemsOn stops a block that is already resting here from counting again.
+            if (f.tag == "Grabbable" && !itemsOn.Contains(f.gameObject))
             {
-                itemOn = f.gameObject;
+                itemsOn.Add(f.gameObject);
                 pressed = true;
-                // The door opens only when this plate is pressed and the paired plate was already
-                // pressed.
-                if (other.GetComponent<DoorDoublePressurePlate>().pressed == true)
+                // The door opens only when the first block presses this plate and the paired plate
+                // was already pressed.
+                if (itemsOn.Count == 1 && other.GetComponent<DoorDoublePressurePlate>().pressed == true)
                 {
                     door.GetComponent<door>().open();
                 }
@@ -43,16 +44,15 @@ public class DoorDoublePressurePlate : MonoBehaviour
 
     void OnCollisionExit(Collision collision)
     {
-        if (collision.gameObject.tag == "Grabbable" && collision.gameObject == itemOn)
+        if (collision.gameObject.tag == "Grabbable" && itemsOn.Contains(collision.gameObject))
         {
-            // Pointing itemOn at the plate itself clears it without null, so the next block counts
-            // as new.
-            itemOn = this.gameObject;
-            pressed = false;
+            // The plate stays pressed while another block is still on it.
+            itemsOn.Remove(collision.gameObject);
+            pressed = itemsOn.Count > 0;
 
             // Closes only if the other plate is still held; with both released the door is left as
             // it is.
-            if (other.GetComponent<DoorDoublePressurePlate>().pressed == true)
+            if (!pressed && other.GetComponent<DoorDoublePressurePlate>().pressed == true)
             {
                 door.GetComponent<door>().close();
             }
@@ -63,12 +63,12 @@ public class DoorDoublePressurePlate : MonoBehaviour
             // block.
             foreach (Transform f in collision.transform.GetComponentsInChildren<Transform>())
             {
-                if (f.tag == "Grabbable" && f.gameObject == itemOn)
+                if (f.tag == "Grabbable" && itemsOn.Contains(f.gameObject))
                 {
                     Debug.Log(f.name);
-                    itemOn = this.gameObject;
-                    pressed = false;
-                    if (other.GetComponent<DoorDoublePressurePlate>().pressed == true)
+                    itemsOn.Remove(f.gameObject);
+                    pressed = itemsOn.Count > 0;
+                    if (!pressed && other.GetComponent<DoorDoublePressurePlate>().pressed == true)
                     {
                         door.GetComponent<door>().close();
                     }

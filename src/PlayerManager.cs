@@ -60,7 +60,7 @@ public class PlayerManager : MonoBehaviour
             }
         }
 
-        // Number keys pick Bots by index; a key past the number of found bots throws.
+        // Number keys pick Bots by index; a key past the number of found bots is ignored.
         if (Input.GetKeyDown("1"))
         {
             referencePoint.GetComponent<TrailRenderer>().enabled = true;
@@ -77,7 +77,7 @@ public class PlayerManager : MonoBehaviour
             referencePoint.GetComponent<CameraScript>().currentRobot = currentPlayer;
             StartCoroutine(WaitTime());
         }
-        if (Input.GetKeyDown("2"))
+        if (Input.GetKeyDown("2") && Bots.Length > 1)
         {
             referencePoint.GetComponent<TrailRenderer>().enabled = true;
             referencePoint.GetComponent<TrailRenderer>().Clear();
@@ -93,7 +93,7 @@ public class PlayerManager : MonoBehaviour
             referencePoint.GetComponent<CameraScript>().currentRobot = currentPlayer;
             StartCoroutine(WaitTime());
         }
-        if (Input.GetKeyDown("3"))
+        if (Input.GetKeyDown("3") && Bots.Length > 2)
         {
             referencePoint.GetComponent<TrailRenderer>().enabled = true;
             referencePoint.GetComponent<TrailRenderer>().Clear();
@@ -109,7 +109,7 @@ public class PlayerManager : MonoBehaviour
             referencePoint.GetComponent<CameraScript>().currentRobot = currentPlayer;
             StartCoroutine(WaitTime());
         }
-        if (Input.GetKeyDown("4"))
+        if (Input.GetKeyDown("4") && Bots.Length > 3)
         {
             referencePoint.GetComponent<TrailRenderer>().enabled = true;
             referencePoint.GetComponent<TrailRenderer>().Clear();

@@ -21,9 +21,9 @@ public class PlayerMovement : MonoBehaviour
     {
         if (!gameObject.GetComponent<Rigidbody>().isKinematic)
         {
-        // Horizontal drag is four times the velocity against it; vertical speed is left alone for
-        // gravity and jumps.
-        Vector3 airDrag = -4 * GetComponent<Rigidbody>().velocity;
+        // Horizontal drag is four times the velocity against it each physics step, shared out over
+        // the frames between steps; vertical speed is left alone for gravity and jumps.
+        Vector3 airDrag = -4 * GetComponent<Rigidbody>().velocity * (Time.deltaTime / Time.fixedDeltaTime);
         GetComponent<Rigidbody>().AddForce(new Vector3(airDrag.x, 0, airDrag.z));
         Vector3 velocity = GetComponent<Rigidbody>().velocity;
 

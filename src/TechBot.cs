@@ -38,9 +38,8 @@ public class TechBot : MonoBehaviour
 
                         string scene = SceneManager.GetActiveScene().name;
 
-                        // Tutorial is excluded, and repeated uses add the same scene again and
-                        // raise the count again.
-                        if (scene != "Tutorial")
+                        // Tutorial is excluded, and a level already recorded is not counted again.
+                        if (scene != "Tutorial" && !manager.completedLevels.Contains(scene))
                         {
                             manager.totalComplete++;
                             manager.completedLevels.Add(scene);

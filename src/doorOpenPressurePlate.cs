@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class DoorOpenPressurePlate : MonoBehaviour
 {
     public GameObject door;
-    public GameObject itemOn;
+    public List<GameObject> itemsOn = new List<GameObject>();
     // Start is called before the first frame update
     void Start()
     {
@@ -23,26 +24,25 @@ public class DoorOpenPressurePlate : MonoBehaviour
     {
          print("stuff");
          foreach (Transform child in collision.transform.GetComponentsInChildren<Transform>()) {
-            if (child.tag == "Grabbable" && child.gameObject != itemOn) {
+            if (child.tag == "Grabbable" && !itemsOn.Contains(child.gameObject)) {
              door.GetComponent<door>().open();
-             itemOn = child.gameObject;
+             itemsOn.Add(child.gameObject);
             }
          }
 
     }
 
     /// <summary>
-    /// Removes one from the counter only for the item that was recorded, which keeps opens and
+    /// Removes one from the counter for each grabbable that was counted, which keeps opens and
     /// closes paired.
     /// </summary>
     void OnCollisionExit(Collision collision)
     {
          print("other stuff");
          foreach (Transform child in collision.transform.GetComponentsInChildren<Transform>()) {
-            if (child.tag == "Grabbable" && child.gameObject == itemOn) {
+            if (child.tag == "Grabbable" && itemsOn.Contains(child.gameObject)) {
              door.GetComponent<door>().close();
-             // The plate stands for empty here because it never matches a grabbable child.
-             itemOn = gameObject;
+             itemsOn.Remove(child.gameObject);
             }
          }
 

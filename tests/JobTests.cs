@@ -86,6 +86,10 @@ public class JobTests
         Assert.True(rig.GetComponent<TrailRenderer>().enabled);
         Play("31");
         Assert.False(rig.GetComponent<TrailRenderer>().enabled);
+        SceneManager.LoadScene("Hub");
+        Play("", "", "2");
+        Assert.True(Find("Technician").GetComponent<TechBot>().enabled);
+        Assert.False(Find("CameraRig").GetComponent<TrailRenderer>().enabled);
     }
 
     [Fact]
@@ -98,6 +102,8 @@ public class JobTests
         Assert.Equal(45, rig.transform.eulerAngles.y, 0);
         Play("mousex 5", "rmb");
         Assert.Equal(55, rig.transform.eulerAngles.y, 0);
+        Play("mousex 17.5", "rmb", "60");
+        Assert.Equal(90, rig.transform.eulerAngles.y, 1);
     }
 
     [Fact]
@@ -205,6 +211,11 @@ public class JobTests
         Play("200");
         Assert.False(CameraScript.SpecialLookat);
         Assert.Equal(45, Camera.main.transform.localEulerAngles.x, 1);
+        OverallCompletion completion = Find("Completion").GetComponent<OverallCompletion>();
+        int total = completion.totalComplete, levels = completion.completedLevels.Count;
+        Play("shift");
+        Assert.Equal(total, completion.totalComplete);
+        Assert.Equal(levels, completion.completedLevels.Count);
     }
 
     [Fact]
@@ -250,6 +261,13 @@ public class JobTests
         Place("Block", 2, 6);
         Play("");
         Assert.Equal(1, plateDoor.openOn);
+        Place("Block2", 2.4f, 6);
+        Play("");
+        Assert.Equal(2, plateDoor.openOn);
+        Place("Block", 2, 0);
+        Place("Block2", 2.4f, 0);
+        Play("");
+        Assert.Equal(0, plateDoor.openOn);
     }
 
     [Fact]
@@ -264,6 +282,15 @@ public class JobTests
         Play("");
         Assert.Equal(1, doubleDoor.openOn);
         Place("Block", 9, 0);
+        Play("");
+        Assert.Equal(0, doubleDoor.openOn);
+        Place("Block", 9, 6);
+        Place("Tesseract", 9.4f, 6);
+        Play("30");
+        Place("Block", 9, 0);
+        Play("");
+        Assert.Equal(1, doubleDoor.openOn);
+        Place("Tesseract", 9, 0);
         Play("");
         Assert.Equal(0, doubleDoor.openOn);
     }
