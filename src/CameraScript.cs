@@ -22,8 +22,6 @@ public class CameraScript : MonoBehaviour
     {
         if (SpecialLookat == false)
         {
-            Vector3 hol = new Vector3(currentRobot.transform.position.x, currentRobot.transform.position.y, currentRobot.transform.position.z);
-
             // Chases the robot by 5% of the gap per frame until within 0.3 units.
             if (Vector3.Distance(gameObject.transform.position, currentRobot.transform.position) >= 0.3f)
             {
@@ -41,7 +39,7 @@ public class CameraScript : MonoBehaviour
             {
                 // Once close and not rotating, it snaps to the robot and eases its yaw back toward
                 // the robot's heading.
-                gameObject.transform.position = hol;
+                gameObject.transform.position = currentRobot.transform.position;
                 // Within half a degree of 45 degrees past the heading, it holds that offset.
                 if (System.Math.Abs((currentRobot.transform.eulerAngles.y + 45) - transform.eulerAngles.y) <= 0.5)
                 {

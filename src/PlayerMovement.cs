@@ -70,16 +70,14 @@ public class PlayerMovement : MonoBehaviour
             {
                 if (Input.GetKey("w"))
                 {
-                    Vector3 m_EulerAngleVelocity = Push * transform.forward;
                     // Thrust is scaled by deltaTime, e.g. 8000 × 0.016 gives about 128 per frame
                     // at 60 fps.
-                    GetComponent<Rigidbody>().AddForce(m_EulerAngleVelocity * Time.deltaTime);
+                    GetComponent<Rigidbody>().AddForce(Push * transform.forward * Time.deltaTime);
                     lastDir = 0f;
                 }
                 if (Input.GetKey("s"))
                 {
-                    Vector3 m_EulerAngleVelocity = -Push * transform.forward;
-                    GetComponent<Rigidbody>().AddForce(m_EulerAngleVelocity * Time.deltaTime);
+                    GetComponent<Rigidbody>().AddForce(-Push * transform.forward * Time.deltaTime);
                     lastDir = 1f;
                 }
             }

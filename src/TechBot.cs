@@ -49,9 +49,7 @@ public class TechBot : MonoBehaviour
                 if (hit.collider.gameObject.tag == "Teleportable")
                 {
                     var script = hit.transform.GetComponent<SceneTrans>();
-
-                    var name = script.Scenename;
-                    script.ChangeScene(name);
+                    script.ChangeScene(script.Scenename);
                 }
             }
         }

@@ -10,8 +10,6 @@ public class TeleportBot : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The empty array is discarded at once; FindGameObjectsWithTag sets the real length.
-        Bots = new GameObject[5];
         Bots = GameObject.FindGameObjectsWithTag("Bot");
         for (int i = 0; i < Bots.Length; i++)
         {
